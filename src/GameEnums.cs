@@ -15,7 +15,7 @@ public enum FlightState { flying, onGround, dead }
 /// <summary>
 /// OnGUI only draws the speed needle and altitude bar in gamePlaying.
 /// </summary>
-public enum GameState { gameCompleted, gameFailed, gamePaused, gamePlaying }
+public enum GameState { gameNotStarted, gameCompleted, gameFailed, gamePaused, gamePlaying }
 
 public enum eCAMERA_MODE
 {

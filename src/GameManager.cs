@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-public enum FlightState { onGround, flying, dead }
-public enum GameState { gameNotStarted, gamePlaying, gameCompleted, gameFailed }
 public class GameManager : MonoBehaviour
 {
 	public static GameManager _manager;

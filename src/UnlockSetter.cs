@@ -44,5 +44,18 @@ public class UnlockSetter : MonoBehaviour
         {
             StaticVariables.buyCosts[i] = PlayerPrefs.GetString(InAppPurchaseManager.allSkus[i], "Buy");
         }
+        // The first menu of a day moves the daily bonus on: the day after counts up and wraps at
+        // the length of dialyBonusVal, a longer gap starts again at day 1.
+        string today = System.DateTime.Today.ToString("yyyy-MM-dd");
+        string lastDay = PlayerPrefs.GetString(StaticVariables._dailyBonusLastDay);
+        if (lastDay != today)
+        {
+            int days = PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
+            bool nextDay = lastDay == System.DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+            PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount, nextDay ? days % StaticVariables.dialyBonusVal.Length + 1 : 1);
+            PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed, 0);
+            PlayerPrefs.SetString(StaticVariables._dailyBonusLastDay, today);
+        }
+        StaticVariables.isDailyBonusAvaliable = PlayerPrefs.GetInt(StaticVariables._dailyBonusClaimed) == 0;
     }
 }
