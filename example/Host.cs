@@ -12,16 +12,22 @@ public static class Host
 
     public static void Main(string[] args)
     {
-        Run(args.Length > 0 ? File.OpenText(args[0]) : Console.In);
+        Start();
+        Play(args.Length > 0 ? File.OpenText(args[0]) : Console.In);
     }
 
-    /// <summary>Starts the game at Menu and plays the typed lines until they end or the game quits.</summary>
-    public static void Run(TextReader input)
+    /// <summary>Builds the managers kept across scenes and opens the Menu.</summary>
+    public static void Start()
     {
         Engine.sceneBuilder = Scenes.Build;
         Engine.Build(Scenes.Managers);
         Application.LoadLevel("Menu");
         Engine.Frame(Frame);
+    }
+
+    /// <summary>Plays the typed lines until they end or the game quits.</summary>
+    public static void Play(TextReader input)
+    {
         string line;
         while (!Engine.quit && (line = input.ReadLine()) != null)
         {
@@ -82,7 +88,7 @@ public static class Host
         foreach (GUITexture t in Engine.All<GUITexture>())
         {
             Rect r = t.GetScreenRect();
-            at = new Vector3(r.x + r.width / 2, r.y + height * r.height, 0);
+            at = new Vector3(r.x + r.width / 2, r.y + Math.Min(height * r.height, r.height - 1), 0);
             if (t.name == name && t.enabled && at.x >= 0 && at.x < Screen.width && at.y >= 0 && at.y < Screen.height) return true;
         }
         Console.WriteLine("no visible button: " + name);

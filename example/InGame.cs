@@ -45,7 +45,8 @@ public static partial class Scenes
         p.particleEffect = Obj("AirEffect", f.transform);
         p.particleEffect.SetActive(false);
         Add<FlightControllWithPhysics>(f);
-        Add<ConstrianMotion>(f).zMotion = true;
+        ConstrianMotion sideways = Add<ConstrianMotion>(f);
+        sideways.xMotion = sideways.yMotion = true;
         Add<TriggerScript>(f);
         FlightsWingsController w = Add<FlightsWingsController>(f);
         w.sideWings = new[] { Obj("WingLeft", f.transform, -2), Obj("WingRight", f.transform, 2) };
@@ -286,6 +287,8 @@ public static partial class Scenes
         tuto.TutoText1 = Text("TutoText1", null, "Tilt The Phone Up To Climb").gameObject;
         tuto.TutoText2 = Text("TutoText2", null, "Tilt The Phone Left Or Right To Turn").gameObject;
         tuto.seconfLevelTutoText = Text("secondLevelTuto", null, "Slide The Throttle Down To Land").gameObject;
+        tuto.TutoText1.SetActive(false);
+        tuto.TutoText2.SetActive(false);
         tuto.seconfLevelTutoText.SetActive(false);
         tuto.speedMeterTuto = Art("speedMeterTuto", null).gameObject;
         tuto.radarTuto = Art("radarTuto", null).gameObject;

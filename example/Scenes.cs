@@ -164,6 +164,7 @@ public static partial class Scenes
 
         m.topDown = Panel("TopBar", null, 0, 1);
         Button("MenuBack", m.topDown.transform);
+        Button("menustoreButton", m.topDown.transform);
 
         MoveUIBase settings = Panel("SettingsPanel", null, 1, 0);
         Button("sound", settings.transform);
