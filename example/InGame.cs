@@ -78,7 +78,7 @@ public static partial class Scenes
             case 1:
                 Level2 landing = Add<Level2>(level);
                 landing.level2 = n == 2;
-                landing.targetPoint = Zone("LandArea", "LandIt", t, 800, 10, 200, 20);
+                landing.targetPoint = Zone("LandArea", "LandIt", t, 500, 10, 200, 20);
                 landing.targetPoint.GetComponent<BoxCollider>().size = new Vector3(200, 20, 800);
                 landing.targetPoint.AddComponent<Level2TriggerCheck>();
                 landing._childObjects = new GameObject[0];

@@ -108,6 +108,20 @@ public class TriggerScript : MonoBehaviour
 				break;
 		}
 	}
+	// Hitting anything in play crashes the flight, unless it is a landing: gear down and under the
+	// speed of 30 that Level2 counts as landed.
+	void OnCollisionEnter(Collision _collision)
+	{
+		if (GameManager._gameState != GameState.gamePlaying || GameManager._flightState == FlightState.dead
+			|| (GameManager._manager.landingGearTrigger.activeInHierarchy && GameManager._manager.flightSpeed < 30))
+		{
+			return;
+		}
+		GameManager._flightState = FlightState.dead;
+		Instantiate(GameManager._manager.blastParticle, transform.position, Quaternion.identity);
+		AudioSource.PlayClipAtPoint(SoundsManager._soundManager.crash, Vector3.zero);
+		GameManager._manager.OnLevelFail();
+	}
 	void OnTriggerStay(Collider _obj)
 	{
 		Debug.Log("Collided Tag " + _obj.tag);

@@ -64,8 +64,48 @@ public sealed class Session
     }
 
     public object Pref(string key) { return Prefs.TryGetValue(key, out object v) ? v : null; }
-    public object Static(string type, string name) { return Field(type, name).GetValue(null); }
     public void SetStatic(string type, string name, object value) { Field(type, name).SetValue(null, value); }
+
+    /// <summary>A value along a path of members and indexes that starts at a type, e.g. "GameManager._manager.flightSpeed".</summary>
+    public object Get(string path)
+    {
+        string[] parts = path.Split('.');
+        for (int n = parts.Length - 1; n > 0; n--)
+            foreach (Assembly a in assemblies)
+                if (a.GetType(string.Join(".", parts, 0, n)) is Type t)
+                    return Get(t, string.Join(".", parts, n, parts.Length - n));
+        throw new ArgumentException(path);
+    }
+
+    /// <summary>A value along a path from an object (or from a type's statics).</summary>
+    public static object Get(object from, string path)
+    {
+        foreach (string part in path.Split('.'))
+        {
+            if (int.TryParse(part, out int i)) { from = ((System.Collections.IList)from)[i]; continue; }
+            Type t = from as Type ?? from.GetType();
+            object target = from is Type ? null : from;
+            BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
+            for (Type k = t; ; k = k.BaseType)
+            {
+                if (k.GetField(part, flags) is FieldInfo f) { from = f.GetValue(target); break; }
+                if (k.GetProperty(part, flags) is PropertyInfo p) { from = p.GetValue(target); break; }
+            }
+        }
+        return from;
+    }
+
+    /// <summary>The active object of that name (GameObject.Find).</summary>
+    public object Find(string name) { return Method("UnityEngine.GameObject", "Find").Invoke(null, new object[] { name }); }
+
+    /// <summary>How many active objects carry that name.</summary>
+    public int Count(string name)
+    {
+        MethodInfo all = Method("UnityEngine.Engine", "All").MakeGenericMethod(Type("UnityEngine.Transform"));
+        int count = 0;
+        foreach (object t in (System.Collections.IList)all.Invoke(null, null)) if ((string)Get(t, "name") == name) count++;
+        return count;
+    }
 
     /// <summary>The visible texts of the scene, by name, as the host's show prints them.</summary>
     public Dictionary<string, string> Texts()
@@ -76,5 +116,20 @@ public sealed class Session
         return texts;
     }
 
-    public string Scene { get { return (string)Static("UnityEngine.Application", "loadedLevelName"); } }
+    public string Scene { get { return (string)Get("UnityEngine.Application.loadedLevelName"); } }
+
+    /// <summary>A player past the intro and the tutorial, with every level open.</summary>
+    public static Session Veteran(params (string key, object value)[] keys)
+    {
+        List<(string, object)> all = new List<(string, object)> { ("UnlockedLevels", 25), ("TutorialShown", "true"), ("Is_NewGame", "false") };
+        all.AddRange(keys);
+        return new Session(new Session(), all.ToArray());
+    }
+
+    /// <summary>The lines that go from the menu into level n with flight 1.</summary>
+    public static string ToLevel(int n)
+    {
+        string pages = n > 20 ? "click nextLev\nclick nextLev\n" : n > 10 ? "click nextLev\n" : "";
+        return "wait 2\nclick menu start\nwait 1\nclick Play\nwait 1\n" + pages + "wait 1\nclick Level" + n.ToString("00") + "\nclick Accept\nwait 2\n";
+    }
 }
