@@ -182,7 +182,7 @@ public static partial class Scenes
         arrows.targetNear = new List<GameObject>();
         arrows.targetFar = new List<GameObject>();
         arrows.centerObject = cam;
-        arrows.maxDifference = 300;
+        arrows.maxDifference = 150;
         Radar blips = Add<Radar>(Obj("Radar"));
         blips.centerObject = cam.transform;
         blips.RadaObjects = new[] { new Radar.RComp { TagName = "Circle" }, new Radar.RComp { TagName = "Star" } };

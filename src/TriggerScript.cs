@@ -120,7 +120,8 @@ public class TriggerScript : MonoBehaviour
 		GameManager._flightState = FlightState.dead;
 		Instantiate(GameManager._manager.blastParticle, transform.position, Quaternion.identity);
 		AudioSource.PlayClipAtPoint(SoundsManager._soundManager.crash, Vector3.zero);
-		GameManager._manager.OnLevelFail();
+		// The fail follows a second later, so the dead flight falls and tumbles first.
+		GameManager._manager.Invoke("OnLevelFail", 1);
 	}
 	void OnTriggerStay(Collider _obj)
 	{

@@ -171,6 +171,12 @@ public class MenuTests
         Assert.Equal(3, Times(o, "authenticate failed"));
         Assert.Equal(true, s.Get("GameConfigs2015.ShowLeaderBoardsOnSignIn"));
         Assert.Equal(true, s.Get("GameConfigs2015.ShowAchievementsOnSignIn"));
+        Session rich = new Session(s, ("TotalScore", 100000), ("UnlockedFlights", "1_1_1_1_0_0_0_0_0_0_"));
+        string bought = rich.Play("wait 2\nclick menu start\nwait 1\nclick Board5\nclick buyFlight");
+        Assert.Contains("unlockAchievement ACHIEVEMENT_4_ID", bought);
+        Assert.DoesNotContain("unlockAchievement ACHIEVEMENT_3_ID", bought);
+        rich.Play("click Board6\nclick buyFlight\nclick Board7\nclick buyFlight\nclick Board8\nclick buyFlight\nclick Board9\nclick buyFlight");
+        Assert.Contains("unlockAchievement ACHIEVEMENT_5_ID", rich.Play("click Board10\nclick buyFlight"));
     }
 
     [Fact]
