@@ -234,13 +234,7 @@ public static partial class Scenes
         Button("FlightSelstoreButton", null);
         Button("FlightSelectionBack", null);
 
-        MoveUIBase store = Panel("StorePanel", null, 1, 0);
-        Store(store.transform);
-        f._storePage = Page("StorePage", store);
-        f._fromSideMovingPopUp = Panel("SidePopUp", null, 1, 0);
-        Button("BuyAllFlights", f._fromSideMovingPopUp.transform);
-        Button("CloseSidePopUp", f._fromSideMovingPopUp.transform);
-        f._bgforSidePopUp = Panel("SidePopUpBG", null, 1, 0);
+        f._storePage = StoreAndSidePopUp("BuyAllFlights", out f._fromSideMovingPopUp, out f._bgforSidePopUp);
 
         VideoForUpgradeUnlock v = Add<VideoForUpgradeUnlock>(Obj("VideoPanel"));
         v.Btn_5Video = Obj("Btn_5Video", v.transform);
@@ -278,12 +272,18 @@ public static partial class Scenes
         Button("InfoClose", l.levelInfo.transform);
         Button("Accept", l.levelInfo.transform);
 
+        l._storePage = StoreAndSidePopUp("BuyAllLvls", out l._sidePopupUnlockAllLevels, out l._bgforSidePopUp);
+    }
+
+    /// <summary>The store page and the unlock-all side popup with its background, as each selection has them.</summary>
+    static ButtonAnims StoreAndSidePopUp(string buyAll, out MoveUIBase popUp, out MoveUIBase background)
+    {
         MoveUIBase store = Panel("StorePanel", null, 1, 0);
         Store(store.transform);
-        l._storePage = Page("StorePage", store);
-        l._sidePopupUnlockAllLevels = Panel("SidePopUp", null, 1, 0);
-        Button("BuyAllLvls", l._sidePopupUnlockAllLevels.transform);
-        Button("CloseSidePopUp", l._sidePopupUnlockAllLevels.transform);
-        l._bgforSidePopUp = Panel("SidePopUpBG", null, 1, 0);
+        popUp = Panel("SidePopUp", null, 1, 0);
+        Button(buyAll, popUp.transform);
+        Button("CloseSidePopUp", popUp.transform);
+        background = Panel("SidePopUpBG", null, 1, 0);
+        return Page("StorePage", store);
     }
 }

@@ -6,12 +6,11 @@ using UnityEngine;
 public class MoveUIBase : MonoBehaviour
 {
     public Vector3 shownPosition;
-    public float time = 0.5f;
-    public float delay;
+    const float time = 0.5f;
     /// <summary>
     /// How long CallWithReverse keeps the part shown before it returns.
     /// </summary>
-    public float stayTime = 2;
+    const float stayTime = 2;
     Vector3 restPosition;
 
     void Awake()
@@ -22,22 +21,22 @@ public class MoveUIBase : MonoBehaviour
     public void CallStart()
     {
         CancelInvoke("Reverse");
-        Move(shownPosition, delay);
+        Move(shownPosition);
     }
 
     public void Reverse()
     {
-        Move(restPosition, 0);
+        Move(restPosition);
     }
 
     public void CallWithReverse()
     {
         CallStart();
-        Invoke("Reverse", delay + time + stayTime);
+        Invoke("Reverse", time + stayTime);
     }
 
-    void Move(Vector3 to, float wait)
+    void Move(Vector3 to)
     {
-        iTween.MoveTo(gameObject, iTween.Hash("position", to, "time", time, "delay", wait, "islocal", true));
+        iTween.MoveTo(gameObject, iTween.Hash("position", to, "time", time, "islocal", true));
     }
 }

@@ -32,9 +32,8 @@ namespace UnityEngine
         public GUIElement HitTest(Vector3 point)
         {
             GUITexture top = null;
-            foreach (GameObject g in Engine.objects)
-                if (g.activeInHierarchy && g.GetComponent<GUITexture>() is GUITexture t && t.enabled && t.GetScreenRect().Contains(point)
-                    && (top == null || t.transform.position.z >= top.transform.position.z)) top = t;
+            foreach (GUITexture t in Engine.All<GUITexture>())
+                if (t.enabled && t.GetScreenRect().Contains(point) && (top == null || t.transform.position.z >= top.transform.position.z)) top = t;
             return top;
         }
     }
@@ -65,12 +64,7 @@ namespace UnityEngine
         /// <summary>The enabled camera on an active object tagged MainCamera.</summary>
         public static Camera main
         {
-            get
-            {
-                foreach (GameObject g in Engine.objects)
-                    if (g.tag == "MainCamera" && g.activeInHierarchy && g.GetComponent<Camera>() is Camera c && c.enabled) return c;
-                return null;
-            }
+            get { return Engine.All<Camera>().Find(c => c.tag == "MainCamera" && c.enabled); }
         }
         public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
     }

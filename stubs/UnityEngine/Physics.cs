@@ -55,11 +55,8 @@ namespace UnityEngine
         internal override Vector3 middle { get { return transform.position + transform.rotation * Vector3.Scale(transform.lossyScale, center); } }
     }
 
-    public sealed class Collision
-    {
-        public GameObject gameObject;
-        public Collider collider;
-    }
+    /// <summary>What OnCollisionEnter receives; the scripts read nothing of it.</summary>
+    public sealed class Collision { }
 
     public struct RaycastHit
     {
@@ -104,8 +101,8 @@ namespace UnityEngine
             foreach ((Collider a, Collider b) in nowTouching)
                 if (!touching.Contains((a, b)))
                 {
-                    Send(a, "OnCollisionEnter", new Collision { gameObject = b.gameObject, collider = b });
-                    Send(b, "OnCollisionEnter", new Collision { gameObject = a.gameObject, collider = a });
+                    Send(a, "OnCollisionEnter", new Collision());
+                    Send(b, "OnCollisionEnter", new Collision());
                 }
             foreach ((Collider a, Collider b) in nowInside)
             {
