@@ -54,11 +54,11 @@ public static partial class Scenes
         return t;
     }
 
-    /// <summary>A panel that rests at (x, y) and moves to the screen when shown.</summary>
-    static MoveUIBase Panel(string name, Transform parent, float x, float y)
+    /// <summary>A panel that rests hidden at (x, y) and moves to the screen when shown; a shown one starts there.</summary>
+    static MoveUIBase Panel(string name, Transform parent, float x, float y, bool shown = false)
     {
-        MoveUIBase m = Add<MoveUIBase>(Obj(name, parent, x, y));
-        m.shownPosition = Vector3.zero;
+        MoveUIBase m = Add<MoveUIBase>(Obj(name, parent, shown ? 0 : x, shown ? 0 : y));
+        m.hiddenPosition = new Vector3(x, y, 0);
         return m;
     }
 
@@ -137,6 +137,7 @@ public static partial class Scenes
         GameObject plane = Obj("MenuFlight", null, 0, 2, 10);
         m.flight = Add<MoveUIBase>(plane);
         m.flight.shownPosition = plane.transform.localPosition;
+        m.flight.hiddenPosition = new Vector3(0, 2, -20);
         Add<RotateFan>(Obj("Propeller", plane.transform, 0, 0, 2)).menuFan = true;
         MovingAndRotatingObjects clouds = Add<MovingAndRotatingObjects>(Obj("Clouds", null, 0, 20, 60));
         clouds.moving = clouds.sides = true;
@@ -148,7 +149,7 @@ public static partial class Scenes
         scroll.xAxis = true;
         scroll.scrollSpeed = 0.1f;
 
-        MoveUIBase main = Panel("MenuPanel", null, 0, -1);
+        MoveUIBase main = Panel("MenuPanel", null, 0, -1, true);
         Transform p = main.transform;
         foreach (string b in new[] { "menu start", "setting", "packages", "menustoreButton", "Btn_Video", "ShareMenu", "FBLIKE", "FeedBack", "more games", "LB", "achiement" })
             Button(b, p);
@@ -156,7 +157,7 @@ public static partial class Scenes
         m.dialyBonusBtn = Button("DialyBonus", p);
         m.scoreVal = Text("score", p);
         m.starsVal = Text("stars", p);
-        MoveUIBase rate = Panel("RatePanel", null, 0, -1);
+        MoveUIBase rate = Panel("RatePanel", null, 0, -1, true);
         Button("Btn_Rate", rate.transform);
         Button("Btn_RateClose", rate.transform);
         m._menuPage = Page("MenuPage", main, rate);

@@ -1,32 +1,28 @@
 using UnityEngine;
 
 /// <summary>
-/// One moving UI part: it rests where the scene puts it and moves to shownPosition when shown.
+/// One moving UI part: it moves in from where it rests hidden to its shown place, and back again.
 /// </summary>
 public class MoveUIBase : MonoBehaviour
 {
     public Vector3 shownPosition;
+    public Vector3 hiddenPosition;
     const float time = 0.5f;
     /// <summary>
     /// How long CallWithReverse keeps the part shown before it returns.
     /// </summary>
     const float stayTime = 2;
-    Vector3 restPosition;
-
-    void Awake()
-    {
-        restPosition = transform.localPosition;
-    }
 
     public void CallStart()
     {
         CancelInvoke("Reverse");
+        transform.localPosition = hiddenPosition;
         Move(shownPosition);
     }
 
     public void Reverse()
     {
-        Move(restPosition);
+        Move(hiddenPosition);
     }
 
     public void CallWithReverse()

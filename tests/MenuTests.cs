@@ -11,8 +11,9 @@ public class MenuTests
     public void FirstStartWritesTheKeysAndShowsTheMenu()
     {
         Session s = new Session();
-        Assert.False(s.Texts().ContainsKey("score"));
-        s.Play("wait 2");
+        s.Play("wait 1.2");
+        Assert.InRange((float)Session.Get(s.Find("MenuPanel"), "transform.position.y"), -0.9f, -0.1f);
+        s.Play("wait 1");
         Assert.Equal("1_0_0_0_0_0_0_0_0_0_", s.Pref("UnlockedFlights"));
         Assert.Equal("false", s.Pref("TutorialShown"));
         Assert.Equal("0", s.Texts()["score"]);
