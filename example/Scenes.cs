@@ -2,7 +2,6 @@
 // with the game's scripts and the references a scene gives them. Art is a blank placeholder. GUI
 // elements sit in viewport space; a button gets its own cell of the screen so a press hits exactly
 // one, and a panel that is hidden rests off screen until its MoveUIBase brings it in.
-using System;
 using UnityEngine;
 
 public static partial class Scenes

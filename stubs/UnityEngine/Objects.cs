@@ -26,7 +26,7 @@ namespace UnityEngine
         {
             return Engine.Clone(original, t => { t.position = position; t.rotation = rotation; });
         }
-        public static void Destroy(Object o) { Engine.destroyQueue.Add(o); }
+        public static void Destroy(Object o) { if (o) Engine.destroyQueue.Add(o); }
         public static void DontDestroyOnLoad(Object o) { Engine.GameObjectOf(o).transform.root.gameObject.keep = true; }
     }
 
