@@ -80,7 +80,6 @@ public static partial class Scenes
                 landing.level2 = n == 2;
                 landing.targetPoint = Zone("LandArea", "LandIt", t, 500, 10, 200, 20);
                 landing.targetPoint.GetComponent<BoxCollider>().size = new Vector3(200, 20, 800);
-                landing.targetPoint.AddComponent<Level2TriggerCheck>();
                 landing._childObjects = new GameObject[0];
                 break;
             case 2:

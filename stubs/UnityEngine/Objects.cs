@@ -99,12 +99,11 @@ namespace UnityEngine
     {
         bool _enabled = true;
         public bool enabled { get { return _enabled; } set { _enabled = value; Engine.Refresh(gameObject); } }
-        internal bool live;
     }
 
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool awoken, started, live;
 
         public static void print(object message) { Debug.Log(message); }
         public void Invoke(string method, float time) { Engine.invokes.Add(new Engine.Pending(this, method, time, -1)); }
