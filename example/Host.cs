@@ -3,7 +3,6 @@
 using System;
 using System.IO;
 using System.Globalization;
-using System.Reflection;
 using UnityEngine;
 
 public static class Host
@@ -12,16 +11,21 @@ public static class Host
 
     public static void Main(string[] args)
     {
-        Start();
-        Play(args.Length > 0 ? File.OpenText(args[0]) : Console.In);
+        bool phone = args.Length > 0 && args[0] == "--phone";
+        Start(phone);
+        int file = phone ? 1 : 0;
+        Play(args.Length > file ? File.OpenText(args[file]) : Console.In);
     }
 
-    /// <summary>Builds the managers kept across scenes and opens the Menu.</summary>
-    public static void Start()
+    /// <summary>Builds the managers kept across scenes and opens the Menu, whose scripts have
+    /// started when it returns; as the Android phone, or as a desktop player.</summary>
+    public static void Start(bool phone)
     {
+        Engine.phone = phone;
         Engine.sceneBuilder = Scenes.Build;
         Engine.Build(Scenes.Managers);
         Application.LoadLevel("Menu");
+        Engine.Frame(Frame);
         Engine.Frame(Frame);
     }
 
@@ -58,14 +62,18 @@ public static class Host
                 Input.SetMouse(Input.mousePosition, false); Engine.Frame(Frame);
                 break;
             case "axis":
-                Input.SetAxis("Horizontal", Number(words[1]));
-                Input.SetAxis("Vertical", Number(words[2]));
+                if (Engine.phone) Input.acceleration = new Vector3(Number(words[1]), Number(words[2]) - 0.5f, 0);
+                else
+                {
+                    Input.SetAxis("Horizontal", Number(words[1]));
+                    Input.SetAxis("Vertical", Number(words[2]));
+                }
                 break;
             case "key":
                 Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1])); Engine.Frame(Frame);
                 break;
             case "call":
-                Call(words[1], words.Length > 2 ? words[2] : null); Engine.Frame(Frame);
+                Call(rest, words[1], words.Length > 2 ? int.Parse(words[2]) : 0); Engine.Frame(Frame);
                 break;
             case "wait":
                 for (int i = (int)Math.Round(Number(words[1]) / Frame); i > 0 && !Engine.quit; i--) Engine.Frame(Frame);
@@ -96,15 +104,13 @@ public static class Host
         return false;
     }
 
-    /// <summary>A button that the scene binds to a public method of a script.</summary>
-    static void Call(string target, string argument)
+    /// <summary>Presses the shown UI button that the scene binds to that method (and number).</summary>
+    static void Call(string typed, string target, int number)
     {
-        string[] parts = target.Split('.');
-        Type type = typeof(GameManager).Assembly.GetType(parts[0]);
-        MethodInfo method = type == null ? null : type.GetMethod(parts[1]);
-        object script = type == null ? null : Engine.All<Component>().Find(c => type.IsInstanceOfType(c));
-        if (method == null || script == null) { Console.WriteLine("nothing to call: " + target); return; }
-        method.Invoke(script, argument == null ? null : new object[] { int.Parse(argument) });
+        Scenes.Bound button = Engine.All<Scenes.Bound>().Find(b =>
+            b.target.GetType().Name + "." + b.method == target && (b.argument == null || b.argument == number));
+        if (button == null) { Console.WriteLine("no visible button: " + typed); return; }
+        button.target.gameObject.SendMessage(button.method, button.argument ?? number);
     }
 
     static bool OnScreen(Transform t)

@@ -29,6 +29,15 @@ public static partial class Scenes
         return g;
     }
 
+    /// <summary>A level's star and booster pickups, x to the side of its way.</summary>
+    static GameObject[] Pickups(Transform level, float x)
+    {
+        GameObject star = Zone("Star", "Star", level, 200, 100, 20), booster = Zone("Booster", "Booster", level, 300, 100, 20);
+        star.transform.localPosition += new Vector3(x, 0, 0);
+        booster.transform.localPosition += new Vector3(x, 0, 0);
+        return new[] { star, booster };
+    }
+
     static GameObject FlightPrefab(int n)
     {
         GameObject f = Obj("Flight" + n);
@@ -71,16 +80,14 @@ public static partial class Scenes
                 rings.triggers = new GameObject[4];
                 for (int i = 0; i < 4; i++)
                     rings.triggers[i] = Zone("Ring", i < 3 ? "Circle" : "Finish", t, 600 + 300 * i, y, 80, n == 1 ? 160 : 0);
-                Zone("Star", "Star", t, 200, 100, 20);
-                Zone("Booster", "Booster", t, 300, 100, 20);
-                rings._childObjects = new GameObject[0];
+                rings._childObjects = Pickups(t, 0);
                 break;
             case 1:
                 Level2 landing = Add<Level2>(level);
                 landing.level2 = n == 2;
                 landing.targetPoint = Zone("LandArea", "LandIt", t, 500, 10, 200, 20);
                 landing.targetPoint.GetComponent<BoxCollider>().size = new Vector3(200, 20, 800);
-                landing._childObjects = new GameObject[0];
+                landing._childObjects = Pickups(t, 150);
                 break;
             case 2:
                 Level3 drops = Add<Level3>(level);
@@ -97,7 +104,7 @@ public static partial class Scenes
                 stars._stars = new GameObject[4];
                 for (int i = 0; i < 3; i++) stars._stars[i] = Zone("LevelStar", "LevelStar", t, 300 + 200 * i, 100, 30);
                 stars._stars[3] = Zone("RocksRing", "RocksRing", t, 1100, 100, 100);
-                stars._childObjects = new GameObject[0];
+                stars._childObjects = Pickups(t, 150);
                 break;
             case 4:
                 Level5 rescue = Add<Level5>(level);
@@ -176,15 +183,23 @@ public static partial class Scenes
         radar.centerObject = cam;
         radar.maxDifference = 300;
         radar.mapScaleNear = 0.2f;
+        radar.textureNear = Blank("radarNear");
+        radar.textureFar = Blank("radarFar");
+        radar.starTexture = Blank("radarStar");
+        radar.boostTexture = Blank("radarBoost");
         TextureRotation arrows = Add<TextureRotation>(Obj("TextureRotation"));
         arrows.totalTargets = new List<GameObject>(g.flightPositions);
         arrows.targetNear = new List<GameObject>();
         arrows.targetFar = new List<GameObject>();
         arrows.centerObject = cam;
         arrows.maxDifference = 150;
+        arrows.mapScaleNear = 0.2f;
+        arrows.textureNear = radar.textureNear;
+        arrows.textureFar = radar.textureFar;
         Radar blips = Add<Radar>(Obj("Radar"));
         blips.centerObject = cam.transform;
-        blips.RadaObjects = new[] { new Radar.RComp { TagName = "Circle" }, new Radar.RComp { TagName = "Star" } };
+        blips.radarBG = Tex("radarBG");
+        blips.RadaObjects = new[] { new Radar.RComp { TagName = "Circle", OnRadar = Tex("ringBlip") }, new Radar.RComp { TagName = "Star", OnRadar = Tex("starBlip") } };
 
         UIManager ui = Add<UIManager>(Obj("UIManager"));
         ui.playArea = Obj("PlayArea");
@@ -278,6 +293,8 @@ public static partial class Scenes
         Button("InfoOk", g.levelInfoOnStart.transform);
         g.VideoCanvas = Obj("VideoCanvas");
         Add<UnityEngine.UI.Text>(Obj("videoOffer", g.VideoCanvas.transform)).text = "Time up! Watch a video for 15 more seconds?";
+        Bind(Obj("WatchVideo", g.VideoCanvas.transform), BtnAct_AdsRelated.myScript, "Call_RewardVideo", 2);
+        Bind(Obj("NoThanks", g.VideoCanvas.transform), g, "VideoCancel");
         g.VideoCanvas.SetActive(false);
 
         tuto.finger = Art("finger", null).gameObject;

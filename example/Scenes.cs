@@ -31,7 +31,25 @@ public static partial class Scenes
 
     static T Add<T>(GameObject g) where T : Component, new() { return g.AddComponent<T>(); }
 
+    /// <summary>A UI button bound to a public method of a script, as Unity's button events bind it:
+    /// with a fixed number, or with the one typed.</summary>
+    public sealed class Bound : Component
+    {
+        public MonoBehaviour target;
+        public string method;
+        public int? argument;
+    }
+
+    static void Bind(GameObject button, MonoBehaviour target, string method, int? argument = null)
+    {
+        Bound b = Add<Bound>(button);
+        b.target = target;
+        b.method = method;
+        b.argument = argument;
+    }
+
     static Texture Tex(string name) { return new Texture { name = name }; }
+    static Texture2D Blank(string name) { return new Texture2D { name = name }; }
 
     /// <summary>A GUI texture in the next free cell of the screen's left 800 pixels; buttons carry
     /// ClickEventManager's names. Art that is not pressed lies under the buttons (z 0).</summary>
@@ -112,12 +130,15 @@ public static partial class Scenes
         Add<AdsManager>(g);
         Add<InAppPurchaseManager>(g);
         Add<NativePopUp>(g);
-        Add<BtnAct_AdsRelated>(g);
+        BtnAct_AdsRelated ads = Add<BtnAct_AdsRelated>(g);
+        foreach (System.Reflection.MethodInfo m in typeof(BtnAct_AdsRelated).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.DeclaredOnly))
+            if (m.Name != "Call_RewardVideo") Bind(g, ads, m.Name);
         Add<GoogleMobileAdsDemoScript>(g);
         Add<GSConfig>(g);
         Add<Achivements>(g);
         FBLoginButton fb = Add<FBLoginButton>(g);
         fb.RefBtn = new GameObject[0];
+        Add<FBMainMenu>(g);
     }
 
     static void Menu()
@@ -141,7 +162,9 @@ public static partial class Scenes
         MovingAndRotatingObjects clouds = Add<MovingAndRotatingObjects>(Obj("Clouds", null, 0, 20, 60));
         clouds.moving = clouds.sides = true;
         clouds.extraValue = 10;
-        Add<MovingAndRotatingObjects>(Obj("Windmill", null, 30, 0, 80)).rotating = true;
+        MovingAndRotatingObjects windmill = Add<MovingAndRotatingObjects>(Obj("Windmill", null, 30, 0, 80));
+        windmill.rotating = true;
+        windmill.extraValue = 360;
         GameObject sea = Obj("Sea");
         Add<Renderer>(sea);
         ShaderMovement scroll = Add<ShaderMovement>(sea);
@@ -238,6 +261,7 @@ public static partial class Scenes
 
         VideoForUpgradeUnlock v = Add<VideoForUpgradeUnlock>(Obj("VideoPanel"));
         v.Btn_5Video = Obj("Btn_5Video", v.transform);
+        Bind(v.Btn_5Video, BtnAct_AdsRelated.myScript, "Call_RewardVideo", 1);
         v.Text_5Video = Add<UnityEngine.UI.Text>(Obj("Text_5Video", v.Btn_5Video.transform));
     }
 
@@ -281,9 +305,12 @@ public static partial class Scenes
         MoveUIBase store = Panel("StorePanel", null, 1, 0);
         Store(store.transform);
         popUp = Panel("SidePopUp", null, 1, 0);
-        Button(buyAll, popUp.transform);
-        Button("CloseSidePopUp", popUp.transform);
+        Button(buyAll, popUp.transform, 3);
+        Button("CloseSidePopUp", popUp.transform, 3);
         background = Panel("SidePopUpBG", null, 1, 0);
+        GUITexture cover = Add<GUITexture>(Obj("SidePopUpCover", background.transform, 0, 0, 2));
+        cover.texture = Tex("SidePopUpBG");
+        cover.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
         return Page("StorePage", store);
     }
 }

@@ -11,10 +11,6 @@ public class CameraFollow : MonoBehaviour
 
     void LateUpdate()
     {
-        if (GameManager._manager == null || GameManager._manager._currentFlightGameObject == null)
-        {
-            return;
-        }
         Transform target = GameManager._manager._currentFlightGameObject.transform;
         transform.position = target.position - target.forward * distance + Vector3.up * yOffset;
         transform.LookAt(target);

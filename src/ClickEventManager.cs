@@ -501,8 +501,7 @@ public class ClickEventManager : MonoBehaviour
             #region DailyBonus
             case "ClaimDialyBonus":
                 // The day count is 1-based against dialyBonusVal: day 1 reads index 0 and day 3
-                // reads index 2. It must lie between 1 and the array length; an unset key makes
-                // GetInt return 0, and index -1 throws.
+                // reads index 2. UnlockSetter sets the count on the first menu of a day.
                 int m = PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
                 StaticVariables.totalScore = StaticVariables.totalScore + StaticVariables.dialyBonusVal[m - 1];
                 PlayerPrefs.SetInt("TotalScore", StaticVariables.totalScore);

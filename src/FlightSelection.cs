@@ -38,6 +38,7 @@ public class FlightSelection : MonoBehaviour
     void Start()
     {
         GUIClickEvent._events._currentPage = pageState.flightSelectionPage;
+        StaticVariables.sidePopUpunlockFlightsShowing = false;
         shownFlight = StaticVariables.selectedFlight;
         CheckUnlockFlight();
     }

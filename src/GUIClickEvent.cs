@@ -74,8 +74,11 @@ public class GUIClickEvent : MonoBehaviour
                 }
                 break;
             case pageState.gamePage:
-                UIManager._uiManager.exitPopUp.SetActive(true);
-                Time.timeScale = 0;
+                if (GameManager._gameState == GameState.gamePlaying && Time.timeScale > 0)
+                {
+                    UIManager._uiManager.exitPopUp.SetActive(true);
+                    Time.timeScale = 0;
+                }
                 break;
             case pageState.gamePageStorePage:
                 ClickEventManager.CheckGUIClick("storeBackPlayArea");

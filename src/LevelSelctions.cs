@@ -39,6 +39,7 @@ public class LevelSelctions : MonoBehaviour
     void Start()
     {
         GUIClickEvent._events._currentPage = pageState.levelSelectionPage;
+        StaticVariables.sidePopUpunlockLevelsShowing = false;
         string[] stars = StaticVariables.achivedStars.Split('_');
         achivedStars = new int[locks.Length];
         for (int i = 0; i < locks.Length; i++)

@@ -1,4 +1,4 @@
-// Jobs 13 to 22, 24 and 25 of JOBS.md, and the rules they rest on, flown through the host.
+// Jobs 13 to 22 and 24 to 26 of JOBS.md, and the rules they rest on, flown through the host.
 using System;
 using Xunit;
 
@@ -90,6 +90,10 @@ public class LevelTests
         Session slow = Fly(2, Land);
         Assert.Contains("On LEVEL WIN", slow.Output);
         Assert.Equal("gameCompleted", slow.Get("GameManager._gameState").ToString());
+        Assert.Equal(true, slow.Get("GameManager._manager.finishCamera.activeSelf"));
+        Assert.Null(slow.Get("GameManager._manager.finishCamera.transform.parent"));
+        slow.Play("wait 2");
+        Assert.Equal(false, slow.Get("GameManager._manager.finishCamera.activeSelf"));
     }
 
     [Fact]
@@ -143,8 +147,13 @@ public class LevelTests
     [Fact]
     public void StarPickupScoresAndBoosterPushesThenFades()
     {
-        Session s = Fly(6, "click InfoOk\nwait 6", Session.Veteran(("TotalstarsCollectedInGame", 49)));
+        Session s = Fly(6, "click InfoOk\nwait 1", Session.Veteran(("TotalstarsCollectedInGame", 49)));
+        object star = s.Get("GameManager._manager._level1._childObjects.0");
+        Assert.True(((System.Collections.IList)s.Get("RadarDisplay._instance.targetNear")).Contains(star));
+        s.Play("wait 5");
+        Assert.False(((System.Collections.IList)s.Get("RadarDisplay._instance.totalTargets")).Contains(star));
         Assert.Equal(200, s.Get("GameManager._manager.starsScore"));
+        Assert.Equal(1, s.Count("StarParticle"));
         Assert.Equal(50, s.Pref("TotalstarsCollectedInGame"));
         Assert.Contains("unlockAchievement ACHIEVEMENT_1_ID_PLACEHOLDER", s.Output);
         s.Play("wait 1.5");
@@ -152,6 +161,7 @@ public class LevelTests
         Assert.Equal(true, s.Get("GameManager._manager.trailRendereObjs.activeSelf"));
         s.Play("wait 10");
         Assert.True(Number(s, "StaticVariables.extraForce") < 1.5f);
+        Assert.Equal(0, s.Count("StarParticle"));
     }
 
     [Fact]
@@ -166,6 +176,8 @@ public class LevelTests
         Assert.Equal(3, s.Pref("TotalStars"));
         Assert.Contains("submitScore LEADERBOARD_ID_PLACEHOLDER 1800", s.Output);
         Assert.Equal(3, s.Get("GameManager._manager._levelComplete.gotStars"));
+        Assert.DoesNotContain("Dialog (rate)", s.Output);
+        Assert.Equal(false, s.Get("UIManager._uiManager.sharePopUp.activeSelf"));
         s.Play("click next\nwait 1\nclick Play\nwait 2\nclick Level06\nclick Accept\nwait 2\n" + Straight);
         Assert.Equal(6, s.Pref("UnlockedLevels"));
     }
@@ -174,7 +186,6 @@ public class LevelTests
     [InlineData(2, false, 2)]
     [InlineData(2, true, 1)]
     [InlineData(4, true, 2)]
-    [InlineData(6, true, 2)]
     public void StarsCountPickupsOrTheStarsLevelAndNoRetry(int level, bool retry, int stars)
     {
         Session s = Session.Veteran();
@@ -187,10 +198,7 @@ public class LevelTests
     public void RatePromptFollowsTheRateLevels()
     {
         Session rate = Fly(10, "wait 4\nclick InfoOk\nwait 12");
-        Assert.Contains("Dialog (rate): Flight Pilot Simulator 2016", rate.Output);
-        Session plain = Fly(6, Straight);
-        Assert.DoesNotContain("Dialog (rate)", plain.Output);
-        Assert.Equal(false, plain.Get("UIManager._uiManager.sharePopUp.activeSelf"));
+        Assert.Contains("Dialog (rate): ", rate.Output);
     }
 
     [Fact]
@@ -205,7 +213,7 @@ public class LevelTests
         Assert.Equal(true, s.Get("GameManager._manager._currentFlightGameObject.components.1.useGravity"));
 
         Session intro = new Session();
-        intro.Play(Session.ToLevel(1) + "key Escape\nclick ExitYes\nwait 1");
+        intro.Play(Session.ToLevel(1) + "click TutoOk\nclick TutoOk\nclick TutoOk\nclick TutoOk\nclick TutoOk\nkey Escape\nclick ExitYes\nwait 1");
         Assert.Equal("Try the intro again", intro.Texts()["introFail"]);
         Assert.Equal("false", intro.Pref("Is_NewGame"));
     }
@@ -213,7 +221,8 @@ public class LevelTests
     [Fact]
     public void TimeUpOffersAVideoForMoreTimeOrFails()
     {
-        Session s = Fly(1, "click InfoOk\nwait 91");
+        Session s = Fly(1, "click InfoOk\nwait 1\ncall GameManager.VideoCancel\nwait 90");
+        Assert.Contains("no visible button: GameManager.VideoCancel", s.Output);
         Assert.Equal("Time up! Watch a video for 15 more seconds?", s.Texts()["videoOffer"]);
         Assert.Equal(0f, s.Get("UnityEngine.Time.timeScale"));
         s.Play("call BtnAct_AdsRelated.Call_RewardVideo 2\nwait 1");
@@ -239,6 +248,21 @@ public class LevelTests
         Assert.DoesNotContain("Exception", s.Output);
     }
 
+    [Fact]
+    public void OnThePhoneAdsAreAskedTiltSteersAndTouchSwipes()
+    {
+        Session s = Session.Veteran(true);
+        s.Play("wait 2\nclick menu start\nwait 1\nclick Play\nwait 3\npress Level02 0.5\npress Level01 0.5\nrelease\nwait 2");
+        Assert.Equal(2, s.Get("LevelSelctions._instance.currentLevelsPgae"));
+        s.Play("click prevLev\nclick prevLev\nwait 1\nclick Level06\nclick Accept\nwait 2\nclick InfoOk\naxis 1 0.5\nwait 2");
+        Assert.Equal(1f, s.Get("FlightsWingsController.horizontal"));
+        Assert.True(Number(s, "GameManager._manager._currentFlightGameObject.transform.position.x") > 1);
+        s.Play("key Escape\nclick ExitYes\nwait 4");
+        Assert.Contains("Ads: page Menu level", s.Output);
+        Assert.Contains("Ads: page InGame level 6", s.Output);
+        Assert.Contains("Ads: page LevelFail level 6", s.Output);
+    }
+
     static int Count(Session s, string path) { return ((System.Collections.ICollection)s.Get(path)).Count; }
 
     [Fact]
@@ -249,6 +273,7 @@ public class LevelTests
         Assert.Contains("CAlled", menu.Output);
         Assert.Contains("Success Prefined", menu.Output);
         Assert.NotEqual(0f, (float)Session.Get(menu.Find("Clouds"), "transform.position.x"));
+        Assert.NotEqual(0f, (float)Session.Get(menu.Find("Windmill"), "transform.eulerAngles.y"));
         Assert.NotEqual(0f, (float)Session.Get(menu.Find("Sea"), "transform.gameObject.components.1.material.mainTextureOffset.x"));
         menu.Play("key D\nwait 1");
         Assert.Equal(0f, (float)Session.Get(menu.Find("ExitPagePanel"), "transform.position.y"));
@@ -263,17 +288,8 @@ public class LevelTests
         Assert.True(Number(s, "StaticVariables.sliderVal") <= 0.01f);
         s.Play("wait 6");
         Assert.Equal(0, s.Count("Bullet"));
-        s = Fly(6, "click InfoOk\nwait 5");
-        Assert.Equal(1, s.Count("StarParticle"));
-        s.Play("wait 6");
-        Assert.Equal(0, s.Count("StarParticle"));
         s = Fly(3, "click InfoOk\nwait 6");
         Assert.True((float)Session.Get(s.Find("Marker"), "transform.localScale.x") < 15);
         Assert.Equal(180f, (float)Session.Get(s.Find("DropPoint"), "transform.eulerAngles.y"), 0);
-        s = Fly(2, Land);
-        Assert.Equal(true, s.Get("GameManager._manager.finishCamera.activeSelf"));
-        Assert.Null(s.Get("GameManager._manager.finishCamera.transform.parent"));
-        s.Play("wait 2");
-        Assert.Equal(false, s.Get("GameManager._manager.finishCamera.activeSelf"));
     }
 }

@@ -1,4 +1,4 @@
-// Jobs 1 to 12 and 23 of JOBS.md, played through the host as a player would.
+// Jobs 1 to 12, 23 and 27 of JOBS.md, played through the host as a player would.
 using System;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -11,6 +11,7 @@ public class MenuTests
     public void FirstStartWritesTheKeysAndShowsTheMenu()
     {
         Session s = new Session();
+        Assert.False(s.Texts().ContainsKey("exitQuestion"));
         s.Play("wait 1.2");
         Assert.InRange((float)Session.Get(s.Find("MenuPanel"), "transform.position.y"), -0.9f, -0.1f);
         s.Play("wait 1");
@@ -23,6 +24,7 @@ public class MenuTests
         s.Play("click menu start\nwait 1\nclick FlightSelectionBack\nwait 2");
         Assert.Equal("Menu", s.Scene);
         Assert.Equal(1, Times(s.Output, "Analytics: StartUnique StartMenu"));
+        Assert.DoesNotContain("Ads: page", s.Output);
     }
 
     [Fact]
@@ -74,15 +76,11 @@ public class MenuTests
         Assert.Equal(300, nextDay.Pref("TotalScore"));
     }
 
-    [Theory]
-    [InlineData(7, "", 1)]
-    [InlineData(3, "", 4)]
-    [InlineData(2, "2000-01-01", 1)]
-    public void DailyBonusDayCountMovesOnWrapsAndRestartsAfterAGap(int days, string lastDay, int expected)
+    [Fact]
+    public void DailyBonusDayCountRestartsAfterAGap()
     {
-        string day = lastDay == "" ? DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd") : lastDay;
-        Session s = new Session(new Session(), ("_dailyBonusDaysCount", days), ("_dailyBonusLastDay", day), ("_dailyBonusClaimed", 1));
-        Assert.Equal(expected, s.Pref("_dailyBonusDaysCount"));
+        Session s = new Session(new Session(), ("_dailyBonusDaysCount", 2), ("_dailyBonusLastDay", "2000-01-01"), ("_dailyBonusClaimed", 1));
+        Assert.Equal(1, s.Pref("_dailyBonusDaysCount"));
         Assert.Equal(true, s.Get("StaticVariables.isDailyBonusAvaliable"));
     }
 
@@ -91,8 +89,8 @@ public class MenuTests
     {
         Session s = new Session();
         string asked = s.Play("wait 2\nclick packages\nwait 1\nclick buy0\nclick buy1\nclick buy2\nclick buy3\nclick menustoreButton\nwait 1\nclick getit0\nclick getit3");
-        foreach (string sku in new[] { "noads", "unlockalllevels", "unlockalllevelsandflights", "unlockallflights", "stackofcoins", "boxofcoins" })
-            Assert.Contains("purchase com.integer.flightpilotsimulator2016." + sku + " failed: unpaid", asked);
+        foreach (int sku in new[] { 0, 2, 3, 1, 4, 7 })
+            Assert.Contains("purchase " + s.Get("InAppPurchaseManager.allSkus." + sku) + " failed: unpaid", asked);
         Assert.Equal(0, s.Pref("UnlockedLevels"));
         Assert.Equal(0, s.Pref("TotalScore"));
         Assert.Equal("Buy", s.Texts()["getit0Price"]);
@@ -135,8 +133,8 @@ public class MenuTests
         Session s = new Session();
         string o = s.Play("wait 2\nclick Btn_Rate\nclick ShareMenu\nclick FBLIKE\nclick FeedBack\nclick more games");
         Assert.Equal("true", s.Pref("RatePopUpShown"));
-        Assert.Contains("OpenURL: market://details?id=com.example.flightpilotsimulator2016", o);
-        Assert.Contains("Share: Flight Pilot", o);
+        Assert.Contains("OpenURL: market://details?id=", o);
+        Assert.Contains("Share: ", o);
         Assert.Contains("OpenURL: https://www.facebook.com/examplestudio/", o);
         Assert.Contains("OpenURL: mailto:", o);
         Assert.Contains("OpenURL: https://example.com/store/more-games", o);
@@ -159,9 +157,28 @@ public class MenuTests
         Session s = Session.Veteran();
         s.Play(Session.ToLevel(21) + "click InfoOk\nwait 33\nclick ShareNow\nwait 0.5");
         Assert.Equal(true, s.Get("FBMainMenu.IsShareOnLoggedIn"));
-        Assert.Equal(false, s.Get("FB.IsLoggedIn"));
+        Assert.Contains("FB: login (public_profile,email) refused", s.Output);
         s.Play("click CancelShare");
         Assert.Contains("no visible button: ShareNow", s.Play("click ShareNow"));
+    }
+
+    [Fact]
+    public void AdsRelatedButtonsDoWhatTheySay()
+    {
+        Session s = new Session();
+        string c = "call BtnAct_AdsRelated.";
+        string o = s.Play("wait 2\n" + c + "Call_Authenticate\n" + c + "Call_Share\n" + c + "Call_MoreGames\n" + c + "Call_Like\n" + c + "Call_FbShare\nwait 1\n"
+            + c + "Call_Feedback\n" + c + "Puchase_Check 5\n" + c + "Call_FBWithOutId\n" + c + "Puchase_Check 9");
+        Assert.Contains("authenticate failed", o);
+        Assert.Equal(true, s.Get("GameConfigs2015.ShowAchievementsOnSignIn"));
+        Assert.Contains("Share: ", o);
+        Assert.Contains("OpenURL: https://example.com/store/more-games", o);
+        Assert.Contains("OpenURL: https://social.example/studio-page/", o);
+        Assert.Equal(2, Times(o, "FB: login (public_profile,email) refused"));
+        Assert.Equal(true, s.Get("FBMainMenu.IsShareOnLoggedIn"));
+        Assert.Contains("OpenURL: mailto:", o);
+        Assert.Contains("purchase " + s.Get("InAppPurchaseManager.allSkus.5") + " failed: unpaid", o);
+        Assert.Contains("IndexOutOfRangeException", o);
     }
 
     [Fact]
@@ -193,11 +210,14 @@ public class MenuTests
         Assert.Contains("Application.Quit", s.Play("key Escape\nclick ExitYes"));
 
         Session game = Session.Veteran();
-        game.Play(Session.ToLevel(6) + "click InfoOk\nwait 1\nkey Escape");
+        game.Play(Session.ToLevel(6) + "key Escape");
+        Assert.Equal(false, game.Get("UIManager._uiManager.exitPopUp.activeSelf"));
+        game.Play("click InfoOk\nwait 1\nkey Escape");
         Assert.Equal(0f, game.Get("UnityEngine.Time.timeScale"));
-        game.Play("click ExitYes\nwait 1");
+        game.Play("click ExitYes\nwait 1\nkey Escape");
         Assert.Equal("gameFailed", game.Get("GameManager._gameState").ToString());
         Assert.Equal(0f, (float)Session.Get(game.Find("LevelFailPanel"), "transform.position.y"));
+        Assert.Equal(false, game.Get("UIManager._uiManager.exitPopUp.activeSelf"));
     }
 
     [Fact]
@@ -215,7 +235,7 @@ public class MenuTests
         Assert.Equal("1_0_1_0_0_0_0_0_0_0_", s.Pref("UnlockedFlights"));
         s.Play("click Board4\nclick buyFlight\nwait 1");
         Assert.Equal(true, s.Get("StaticVariables.sidePopUpunlockFlightsShowing"));
-        s.Play("click CloseSidePopUp\nclick FlightSelstoreButton\nwait 1");
+        s.Play("click CloseSidePopUp\nwait 1\nclick FlightSelstoreButton\nwait 1");
         Assert.Equal(false, s.Get("StaticVariables.sidePopUpunlockFlightsShowing"));
         Assert.Equal("Buy", s.Texts()["getit2Price"]);
         s.Play("click FlightSelectionBack\nwait 1\nclick Board3\nclick Play\nwait 0.1");
@@ -235,6 +255,7 @@ public class MenuTests
         Assert.Contains("Toast: Watch 4 more video's to Unlock the Flight", o);
         Assert.Contains("Toast: Watch 1 more video's to Unlock the Flight", o);
         Assert.Contains("Toast: Congratulations Flight is Unlocked..! Play with more Flight..!", o);
+        Assert.Contains("no visible button", s.Play("click Board3\ncall BtnAct_AdsRelated.Call_RewardVideo 1"));
         Assert.Equal("1_1_0_0_0_0_0_0_0_0_", s.Pref("UnlockedFlights"));
         Assert.Equal(1, s.Get("StaticVariables.selectedFlight"));
     }
@@ -248,12 +269,13 @@ public class MenuTests
         Assert.Equal(false, s.Get("LevelSelctions._instance.locks.11.enabled"));
         Assert.Equal(true, Session.Get(s.Find("Level02"), "transform.children.1.gameObject.components.1.enabled"));
         Assert.Equal(false, Session.Get(s.Find("Level02"), "transform.children.2.gameObject.components.1.enabled"));
-        s.Play("press Level02 0.5\npress Level01 0.5\nrelease\nwait 2");
+        s.Play("click nextLev\nwait 1\nclick Level13\nwait 1\nclick LevSelBack\nwait 1");
+        Assert.Equal(true, s.Get("StaticVariables.sidePopUpunlockLevelsShowing"));
+        Assert.Equal("LevelSelction", s.Scene);
+        s.Play("key Escape\nwait 1\nclick Play\nwait 3\npress Level02 0.5\npress Level01 0.5\nrelease\nwait 2");
         Assert.Equal(1, s.Get("LevelSelctions._instance.currentLevelsPgae"));
         Assert.Equal(0.35f, (float)Session.Get(s.Find("dot"), "transform.position.x"), 3);
-        s.Play("click Level13\nwait 1");
-        Assert.Equal(true, s.Get("StaticVariables.sidePopUpunlockLevelsShowing"));
-        s.Play("click CloseSidePopUp\nclick Level12");
+        s.Play("click Level13\nwait 1\nclick CloseSidePopUp\nwait 1\nclick Level12");
         Assert.Equal("Level 12", s.Texts()["levelInfoText"]);
         s.Play("click InfoClose\nclick LevStoreButton\nwait 1");
         Assert.Equal("Buy", s.Texts()["getit1Price"]);

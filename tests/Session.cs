@@ -26,13 +26,16 @@ public sealed class Session
     public string Output = "";
 
     /// <summary>Starts the game at Menu; keys are saved first (those of an earlier session, then the given ones).</summary>
-    public Session(Session before = null, params (string key, object value)[] keys)
+    public Session(Session before = null, params (string key, object value)[] keys) : this(false, before, keys) { }
+
+    /// <summary>The same, as the Android phone (the host's --phone) or as a desktop player.</summary>
+    public Session(bool phone, Session before, params (string key, object value)[] keys)
     {
         Fresh context = new Fresh();
         assemblies = Array.ConvertAll(new[] { "Example", "Game", "Stubs" }, n => context.LoadFromAssemblyName(new AssemblyName(n)));
         if (before != null) foreach (KeyValuePair<string, object> k in before.Prefs) Prefs[k.Key] = k.Value;
         foreach ((string key, object value) in keys) Prefs[key] = value;
-        Capture(() => Method("Host", "Start").Invoke(null, null));
+        Capture(() => Method("Host", "Start").Invoke(null, new object[] { phone }));
     }
 
     Dictionary<string, object> Prefs { get { return (Dictionary<string, object>)Field("UnityEngine.PlayerPrefs", "data").GetValue(null); } }
@@ -119,11 +122,13 @@ public sealed class Session
     public string Scene { get { return (string)Get("UnityEngine.Application.loadedLevelName"); } }
 
     /// <summary>A player past the intro and the tutorial, with every level open.</summary>
-    public static Session Veteran(params (string key, object value)[] keys)
+    public static Session Veteran(params (string key, object value)[] keys) { return Veteran(false, keys); }
+
+    public static Session Veteran(bool phone, params (string key, object value)[] keys)
     {
         List<(string, object)> all = new List<(string, object)> { ("UnlockedLevels", 25), ("TutorialShown", "true"), ("Is_NewGame", "false") };
         all.AddRange(keys);
-        return new Session(new Session(), all.ToArray());
+        return new Session(phone, new Session(), all.ToArray());
     }
 
     /// <summary>The lines that go from the menu into level n with flight 1.</summary>

@@ -44,8 +44,8 @@ public class gameConfigs : MonoBehaviour
     public static string Rate_text = "";
     public static List<int> RateLevels_ex = new List<int> { 2, 5, 10, 15, 20 };
 
-    public string shareIconLink = "https://example.com/flight-pilot/icon.png";
-    public string gameName = "Flight Pilot";
+    public string shareIconLink = "https://example.com/icon.png";
+    public string gameName = "The game";
     public string description = "Fly planes through missions over the city and the sea.";
 
     void Awake() { mee = this; }

@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plug-in (Prime31 PlayGameServices, GPGManager, GooglePlayGames)
-// and the Facebook SDK (FB, FBMainMenu): no account is reachable, so sign-in and login always fail.
+// and the Facebook SDK (FB): no account is reachable, so sign-in and login always fail.
 using System;
 using UnityEngine;
 
@@ -52,19 +52,8 @@ public static class FB
     {
         Debug.Log("FB: login (" + scope + ") refused: no Facebook account");
         if (callback != null) callback("login refused: no Facebook account");
-        FBMainMenu.RaiseLoggedIn(false);
     }
-}
 
-public class FBMainMenu
-{
-    public static bool IsFBPopupOpened, IsShareOnLoggedIn, OpenPopupOnLoggedIn, ShoouldShowScores;
-    public static FBMainMenu Instance = new FBMainMenu();
-    public static event Action<bool> LoggedInEvent;
-
-    /// <summary>Tells the login buttons the state after a login attempt.</summary>
-    internal static void RaiseLoggedIn(bool loggedIn) { LoggedInEvent?.Invoke(loggedIn); }
-
-    public void ShareLevelComplete() { Debug.Log("FB: share level complete"); }
-    public void InviteShare() { Debug.Log("FB: invite share"); }
+    public static void Feed(string link, string linkName, string linkDescription) { Debug.Log("FB: feed " + linkName + ": " + linkDescription + " " + link); }
+    public static void AppRequest(string message) { Debug.Log("FB: app request: " + message); }
 }

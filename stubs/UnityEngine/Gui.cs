@@ -87,9 +87,9 @@ namespace UnityEngine
     public sealed class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, isPlaying;
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public bool loop;
+        public void Play() { }
+        public void Stop() { }
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 
