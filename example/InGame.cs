@@ -183,10 +183,10 @@ public static partial class Scenes
         radar.centerObject = cam;
         radar.maxDifference = 300;
         radar.mapScaleNear = 0.2f;
-        radar.textureNear = Blank("radarNear");
-        radar.textureFar = Blank("radarFar");
-        radar.starTexture = Blank("radarStar");
-        radar.boostTexture = Blank("radarBoost");
+        radar.textureNear = Tex("radarNear");
+        radar.textureFar = Tex("radarFar");
+        radar.starTexture = Tex("radarStar");
+        radar.boostTexture = Tex("radarBoost");
         TextureRotation arrows = Add<TextureRotation>(Obj("TextureRotation"));
         arrows.totalTargets = new List<GameObject>(g.flightPositions);
         arrows.targetNear = new List<GameObject>();

@@ -48,8 +48,7 @@ public static partial class Scenes
         b.argument = argument;
     }
 
-    static Texture Tex(string name) { return new Texture { name = name }; }
-    static Texture2D Blank(string name) { return new Texture2D { name = name }; }
+    static Texture2D Tex(string name) { return new Texture2D { name = name }; }
 
     /// <summary>A GUI texture in the next free cell of the screen's left 800 pixels; buttons carry
     /// ClickEventManager's names. Art that is not pressed lies under the buttons (z 0).</summary>
