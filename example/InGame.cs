@@ -44,6 +44,7 @@ public static partial class Scenes
         Rigidbody r = Add<Rigidbody>(f);
         r.useGravity = false;
         r.drag = 0.4f;
+        r.mass = 5 / 3f; // the speeds the levels are laid out for
         r.constraints = RigidbodyConstraints.FreezeRotation;
         Box(f, new Vector3(4, 2, 6), false);
         Add<AudioSource>(f);
@@ -54,8 +55,7 @@ public static partial class Scenes
         p.particleEffect = Obj("AirEffect", f.transform);
         p.particleEffect.SetActive(false);
         Add<FlightControllWithPhysics>(f);
-        ConstrianMotion sideways = Add<ConstrianMotion>(f);
-        sideways.xMotion = sideways.yMotion = true;
+        Add<ConstrianMotion>(f).zMotion = true;
         Add<TriggerScript>(f);
         FlightsWingsController w = Add<FlightsWingsController>(f);
         w.sideWings = new[] { Obj("WingLeft", f.transform, -2), Obj("WingRight", f.transform, 2) };

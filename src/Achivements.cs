@@ -18,7 +18,7 @@ public class Achivements : MonoBehaviour
     }
 
 
-    void Disable()
+    void OnDisable()
     {
         if(_instance!=null)
         {

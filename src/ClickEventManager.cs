@@ -50,11 +50,11 @@ public class ClickEventManager : MonoBehaviour
             
             case "BuyAllLvls":
                 GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[2]);//BuyAllLevel Packagename is get from InAppPurchaseManager Class Arrylist Allskus
-                break;
+                return;
 
             case "BuyAllFlights":
                 GoogleIAB.purchaseProduct(InAppPurchaseManager.allSkus[1]);
-                break;
+                return;
 
             // Closes whichever side popup belongs to the loaded scene and clears its showing flag.
             // Both checks run, so both close if both instances exist.
@@ -75,8 +75,8 @@ public class ClickEventManager : MonoBehaviour
         }
         #region LevelSelectionRegion
 
-        // This check runs between the two switches for every non-null name, so a name containing
-        // "Level" is still matched against the second switch afterwards.
+        // This check runs between the two switches for every non-null name the first switch did not
+        // end, so a name containing "Level" is still matched against the second switch afterwards.
         if (clickedGUI.Contains("Level"))
         {
             // The two characters at indexes 5 and 6 are read as the level number, so any name

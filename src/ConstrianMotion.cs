@@ -18,19 +18,19 @@ public class ConstrianMotion : MonoBehaviour
 		Vector3 velocity = transform.InverseTransformDirection (GetComponent<Rigidbody>().velocity);
 		
 		
-		if (!xMotion) {
+		if (xMotion) {
 			velocity.x = 0;
 		}
 		
-		if (!yMotion) {
+		if (yMotion) {
 			velocity.y = 0;
 		}
-		if (!zMotion) {
+		if (zMotion) {
 			velocity.z = 0;
 		}
 		
-		// Pushing back the disallowed local components as a velocity change cancels them fully
-		// each physics step, independent of mass.
+		// The allowed components are zeroed above, so pushing back the rest, the disallowed local
+		// components, as a velocity change cancels them fully each physics step, independent of mass.
 		GetComponent<Rigidbody>().AddRelativeForce (-velocity, ForceMode.VelocityChange);
 	}
 

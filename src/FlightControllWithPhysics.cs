@@ -155,8 +155,9 @@ public class FlightControllWithPhysics : MonoBehaviour {
 		}
 		
 		
-		// Thrust is added every frame from Update, so its total grows with frame rate.
-		GetComponent<Rigidbody>().AddRelativeForce(0,0,velocityToAdd);
+		// Thrust is added every frame from Update, scaled by the frame's share of a physics step,
+		// so the thrust per second is the same at any frame rate.
+		GetComponent<Rigidbody>().AddRelativeForce(0,0,velocityToAdd * Time.deltaTime / Time.fixedDeltaTime);
 		
 		if(StaticVariables.extraForce > 1){
 			// Boost fades by 0.05 per second back to 1, then the trail is hidden.

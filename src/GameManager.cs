@@ -92,8 +92,8 @@ public class GameManager : MonoBehaviour
 		Invoke("AfterStart",0.8f);
 		
 		currentGameTime = Time.time;
-		// Levels are numbered from 1, so the level number minus one indexes the time table.
-		gameCompletingTime = _levelsManager.levelCompletingTimes[StaticVariables.selectedLevel-1];
+		// SetFlight has made the level number an index from 0, clamped as it is for the levels.
+		gameCompletingTime = _levelsManager.levelCompletingTimes[selectedLevel];
 		
 		GUIClickEvent._events._currentPage = pageState.gamePage;
 		
@@ -150,7 +150,7 @@ public class GameManager : MonoBehaviour
 		if (Input.GetKeyDown (KeyCode.A)) {
 			LeveFail();
 		}
-		if(_gameState == GameState.gameNotStarted || _gameState == GameState.gameFailed){
+		if(_gameState == GameState.gameNotStarted || _gameState == GameState.gameFailed || _gameState == GameState.gameCompleted){
 			return;
 		}
 		

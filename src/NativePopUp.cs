@@ -16,11 +16,7 @@ public class NativePopUp : MonoBehaviour
     public string Text_Rate1;
     public string Text_Rate2;
     public string Text_Rate3;
-    /// <summary>
-    /// The name is not Unity's Awake, so the engine never calls it and this object is not kept
-    /// across scenes.
-    /// </summary>
-    private void Awke()
+    private void Awake()
     {
         DontDestroyOnLoad(gameObject);
     }

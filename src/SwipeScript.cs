@@ -37,6 +37,7 @@ public class SwipeScript : MonoBehaviour
         if (xDir)
         {
             // Horizontal paging is locked for two seconds after enable.
+            canControl = false;
             Invoke("After", 2f);
         }
         else

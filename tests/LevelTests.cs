@@ -178,6 +178,8 @@ public class LevelTests
         Assert.Equal(3, s.Get("GameManager._manager._levelComplete.gotStars"));
         Assert.DoesNotContain("Dialog (rate)", s.Output);
         Assert.Equal(false, s.Get("UIManager._uiManager.sharePopUp.activeSelf"));
+        s.Play("wait 60");
+        Assert.False(s.Texts().ContainsKey("videoOffer"));
         s.Play("click next\nwait 1\nclick Play\nwait 2\nclick Level06\nclick Accept\nwait 2\n" + Straight);
         Assert.Equal(6, s.Pref("UnlockedLevels"));
     }

@@ -109,7 +109,7 @@ public class MenuTests
     {
         Session s = new Session();
         s.SetStatic("GoogleIAB", "paidForTests", true);
-        s.Play("wait 2\nclick menu start\nwait 1\nclick Play\nwait 1\nclick Level02\nwait 1\nclick BuyAllLvls");
+        Assert.Single(Regex.Matches(s.Play("wait 2\nclick menu start\nwait 1\nclick Play\nwait 1\nclick Level02\nwait 1\nclick BuyAllLvls"), "Billing: purchase"));
         Assert.Equal(25, s.Pref("UnlockedLevels"));
         Assert.Equal(false, s.Get("LevelSelctions._instance.locks.24.enabled"));
         s.Play("click CloseSidePopUp\nwait 1\nclick Level02");
@@ -235,6 +235,7 @@ public class MenuTests
         Assert.Equal("1_0_1_0_0_0_0_0_0_0_", s.Pref("UnlockedFlights"));
         s.Play("click Board4\nclick buyFlight\nwait 1");
         Assert.Equal(true, s.Get("StaticVariables.sidePopUpunlockFlightsShowing"));
+        Assert.Single(Regex.Matches(s.Play("click BuyAllFlights"), "Billing: purchase"));
         s.Play("click CloseSidePopUp\nwait 1\nclick FlightSelstoreButton\nwait 1");
         Assert.Equal(false, s.Get("StaticVariables.sidePopUpunlockFlightsShowing"));
         Assert.Equal("Buy", s.Texts()["getit2Price"]);
