@@ -98,14 +98,14 @@ public class RadarDisplay : MonoBehaviour
         {
             if (go != null)
             {
-                Vector3 v3 = centerObject.transform.position;
-                Vector3 v4 = go.transform.position;
+                Vector3 centerPos = centerObject.transform.position;
+                Vector3 targetPos = go.transform.position;
                 // Height is ignored so altitude differences do not change radar distance.
-                v3.y = 0f;
-                v4.y = 0f;
-                float distance = Vector3.Distance(v3, v4);
-                float difX = v3.x - v4.x;
-                float difZ = v3.z - v4.z;
+                centerPos.y = 0f;
+                targetPos.y = 0f;
+                float distance = Vector3.Distance(centerPos, targetPos);
+                float difX = centerPos.x - targetPos.x;
+                float difZ = centerPos.z - targetPos.z;
                 // temp is an adjustable angle offset that lines up blips with the radar artwork.
                 float angle = Mathf.Atan2(difX, difZ) * Mathf.Rad2Deg - temp - centerObject.transform.eulerAngles.y;
                 float objX = distance * Mathf.Cos(angle * Mathf.Deg2Rad);
@@ -115,41 +115,41 @@ public class RadarDisplay : MonoBehaviour
                 Rect rect = radarTexture.GetScreenRect();
                 // GUITexture rects are bottom-up; this converts the corner to OnGUI's top-down
                 // coordinates.
-                Vector2 vec2 = new Vector2(rect.position.x, Screen.height - rect.position.y - rect.size.y);
+                Vector2 corner = new Vector2(rect.position.x, Screen.height - rect.position.y - rect.size.y);
                 if (go.tag == "Booster")
                 {
-                    GUI.DrawTexture(new Rect(vec2.x + objX, vec2.y + objZ, size.x, size.y), boostTexture);
+                    GUI.DrawTexture(new Rect(corner.x + objX, corner.y + objZ, size.x, size.y), boostTexture);
                 }
                 else if (go.tag == "Star")
                 {
-                    GUI.DrawTexture(new Rect(vec2.x + objX, vec2.y + objZ, size.x, size.y), starTexture);
+                    GUI.DrawTexture(new Rect(corner.x + objX, corner.y + objZ, size.x, size.y), starTexture);
                 }
                 else
                 {
-                    GUI.DrawTexture(new Rect(vec2.x + objX, vec2.y + objZ, size.x, size.y), textureNear);
+                    GUI.DrawTexture(new Rect(corner.x + objX, corner.y + objZ, size.x, size.y), textureNear);
                 }
             }
             else
             {
             }
         }
-        foreach (GameObject go1 in targetFar)
+        foreach (GameObject go in targetFar)
         {
-            if (go1 != null)
+            if (go != null)
             {
-                Vector3 v3 = centerObject.transform.position;
-                Vector3 v4 = go1.transform.position;
-                v3.y = 0f;
-                v4.y = 0f;
-                float distance = Vector3.Distance(v3, v4);
-                float difX = v3.x - v4.x;
-                float difZ = v3.z - v4.z;
+                Vector3 centerPos = centerObject.transform.position;
+                Vector3 targetPos = go.transform.position;
+                centerPos.y = 0f;
+                targetPos.y = 0f;
+                float distance = Vector3.Distance(centerPos, targetPos);
+                float difX = centerPos.x - targetPos.x;
+                float difZ = centerPos.z - targetPos.z;
                 float angle = Mathf.Atan2(difX, difZ) * Mathf.Rad2Deg - temp1 - centerObject.transform.eulerAngles.y;
                 Rect rect = farTextureForWidth.GetScreenRect();
                 // Converts to top-down GUI coordinates like the near branch, using the far arrow's
                 // own rect.
-                Vector2 vec2 = new Vector2(rect.position.x, Screen.height - rect.position.y - rect.height);
-                Rect guiRect = new Rect(vec2.x, vec2.y, farTextureForWidth.pixelInset.width, farTextureForWidth.pixelInset.height);
+                Vector2 corner = new Vector2(rect.position.x, Screen.height - rect.position.y - rect.height);
+                Rect guiRect = new Rect(corner.x, corner.y, farTextureForWidth.pixelInset.width, farTextureForWidth.pixelInset.height);
                 Vector2 pivot = new Vector2(guiRect.xMin + guiRect.width * 0.5f, guiRect.yMin + guiRect.height * 0.5f);
                 // Normalises to 0–360, e.g. -90 becomes 270.
                 if (angle < 0)
