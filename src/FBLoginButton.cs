@@ -41,9 +41,9 @@ public class FBLoginButton : MonoBehaviour {
 	/// Only "shareOnly" does anything. It sets IsShare on this button for good and then runs the
 	/// click path after 0.25 s.
 	/// </summary>
-	public void extClick(string aa="aa")
+	public void extClick(string action="aa")
 	{
-		if(aa=="shareOnly")
+		if(action=="shareOnly")
 		{
 			
 			Debug.Log("Share Only");

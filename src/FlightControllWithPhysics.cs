@@ -144,7 +144,7 @@ public class FlightControllWithPhysics : MonoBehaviour {
 		Movments();
 		
 		if (GameManager._flightState == FlightState.onGround) {
-			NewMethod();
+			SteerOnGround();
 		}	else if (flightSpeed > 20) {
 			euler.y += accelerator.x * turnSpeed;
 			euler.x = transform.rotation.eulerAngles.x;
@@ -185,7 +185,7 @@ public class FlightControllWithPhysics : MonoBehaviour {
 		
 	}
 	
-	void NewMethod(){
+	void SteerOnGround(){
 		euler.y += accelerator.x * turnSpeed;
 		
 		// Smoothing eases lean and pitch toward targets over about 0.4 s; tempVel and tempVel1

@@ -55,9 +55,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
         {               
             if (Vungle.isAdvertAvailable())
             {
-                Dictionary<string, object> options2 = new Dictionary<string, object>();
-                options2["incentivized"] = true;
-                Vungle.playAdWithOptions(options2);
+                Dictionary<string, object> vungleOptions = new Dictionary<string, object>();
+                vungleOptions["incentivized"] = true;
+                Vungle.playAdWithOptions(vungleOptions);
                 IwantVideoNow = false;
                 VideoOpened = true;
                 rotationID = 1;
@@ -88,9 +88,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
             if(IwantVideoNow && Vungle.isAdvertAvailable())
             {
                 print("VideoLoaded Vungle received");
-                Dictionary<string, object> options2 = new Dictionary<string, object>();
-                options2["incentivized"] = true;
-                Vungle.playAdWithOptions(options2);
+                Dictionary<string, object> vungleOptions = new Dictionary<string, object>();
+                vungleOptions["incentivized"] = true;
+                Vungle.playAdWithOptions(vungleOptions);
                 VideoOpened = true;
                 IwantVideoNow = false;
             }
@@ -133,14 +133,14 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
             }
             if (SelectedRewardVideoType == 1 && VideoForUpgradeUnlock.myScript != null)
             {
-                string Countz = VideoForUpgradeUnlock.myScript.WatchVideoSuccess();
-                if (Countz == "0")
+                string videosLeft = VideoForUpgradeUnlock.myScript.WatchVideoSuccess();
+                if (videosLeft == "0")
                 {
                     gameConfigs.mee.jarToast("Congratulations Flight is Unlocked..! Play with more Flight..!");
                 }
                 else
                 {
-                    gameConfigs.mee.jarToast("Watch " + Countz + " more video's to Unlock the Flight");
+                    gameConfigs.mee.jarToast("Watch " + videosLeft + " more video's to Unlock the Flight");
                 }
             }
             if (SelectedRewardVideoType == 2)

@@ -20,9 +20,9 @@ public class TriggerScript : MonoBehaviour
 				Destroy(_obj.gameObject);
 				// Ring objects must be named with an integer, or int.Parse throws.
 				GameManager._manager._level1.SetNextRing(int.Parse(_obj.name));
-				GameObject _go  = Instantiate(GameManager._manager.ringCollectParticle,transform.position ,Quaternion.identity) as GameObject;
-				_go.transform.parent = GameManager._manager.ringParticlePos.transform;
-				_go.transform.localPosition = Vector3.zero;;
+				GameObject _ringParticle = Instantiate(GameManager._manager.ringCollectParticle,transform.position ,Quaternion.identity) as GameObject;
+				_ringParticle.transform.parent = GameManager._manager.ringParticlePos.transform;
+				_ringParticle.transform.localPosition = Vector3.zero;
 				break;
 
 		case "Finish":
@@ -42,9 +42,9 @@ public class TriggerScript : MonoBehaviour
 			// The running star total is saved right away so it survives a quit.
 			PlayerPrefs.SetInt("TotalstarsCollectedInGame",StaticVariables.totalcollectedStarsIngame);
 			Achivements._instance.CheckStarCollectingAchivement();
-			GameObject _go1  = Instantiate(GameManager._manager.starCollectParticle,transform.position ,Quaternion.identity) as GameObject;
-			_go1.transform.parent = GameManager._manager.starParticlePos.transform;
-			_go1.transform.localPosition = Vector3.zero;;
+			GameObject _starParticle = Instantiate(GameManager._manager.starCollectParticle,transform.position ,Quaternion.identity) as GameObject;
+			_starParticle.transform.parent = GameManager._manager.starParticlePos.transform;
+			_starParticle.transform.localPosition = Vector3.zero;
 
 				if(RadarDisplay._instance.totalTargets.Contains(_obj.gameObject))
 				{
@@ -65,9 +65,9 @@ public class TriggerScript : MonoBehaviour
 				{
 					RadarDisplay._instance.totalTargets.Remove(_obj.gameObject);
 				}
-			GameObject _go2  = Instantiate(GameManager._manager.boostCollectParticle,transform.position ,Quaternion.identity) as GameObject;
-			_go2.transform.parent = GameManager._manager.boostParticelPos.transform;
-			_go2.transform.localPosition = Vector3.zero;;
+			GameObject _boostParticle = Instantiate(GameManager._manager.boostCollectParticle,transform.position ,Quaternion.identity) as GameObject;
+			_boostParticle.transform.parent = GameManager._manager.boostParticelPos.transform;
+			_boostParticle.transform.localPosition = Vector3.zero;
 			AudioSource.PlayClipAtPoint(SoundsManager._soundManager.collectionStar,Vector3.zero);
 
 			break;
@@ -92,9 +92,9 @@ public class TriggerScript : MonoBehaviour
 			case "LevelStar":
 				Destroy(_obj.gameObject);
 				GameManager._manager._level4.OnStarCollection();
-				GameObject _go4 = Instantiate(GameManager._manager.starCollectParticle,transform.position ,Quaternion.identity) as GameObject;
-				_go4.transform.parent = GameManager._manager.starParticlePos.transform;
-				_go4.transform.localPosition = Vector3.zero;
+				GameObject _levelStarParticle = Instantiate(GameManager._manager.starCollectParticle,transform.position ,Quaternion.identity) as GameObject;
+				_levelStarParticle.transform.parent = GameManager._manager.starParticlePos.transform;
+				_levelStarParticle.transform.localPosition = Vector3.zero;
 				break;
 
 			case "RocksRing":

@@ -181,9 +181,9 @@ public class UIManager : MonoBehaviour
 		{
 			return;
 		}
-		Vector2 tex = sppedMeter.GetScreenRect().position;
+		Vector2 meterCorner = sppedMeter.GetScreenRect().position;
 		// Flips the GUITexture's bottom-up screen rect into GUI top-down coordinates.
-		Rect position = new Rect( tex.x, Screen.height - tex.y - sppedMeter.pixelInset.height, sppedMeter.pixelInset.width, sppedMeter.pixelInset.height );
+		Rect position = new Rect( meterCorner.x, Screen.height - meterCorner.y - sppedMeter.pixelInset.height, sppedMeter.pixelInset.width, sppedMeter.pixelInset.height );
 		// Pivot sits at the bottom centre of the meter, so the needle swings about its base.
 		pivot = new Vector2( position.xMin + ( position.width * 0.5f ), position.yMin + position.height );
 		Matrix4x4 matrix = GUI.matrix;
@@ -206,9 +206,9 @@ public class UIManager : MonoBehaviour
 			_pos.y = Mathf.SmoothDamp(_pos.y,0.3f*(_heightFromEarth/500.0f)+0.33f,ref yVelocity1,0.3f);
 			flightSymbol.transform.position = _pos;
 
-			Vector3 y = distanceText.transform.position;
-			y.y = _pos.y;
-			distanceText.transform.position = Vector3.Lerp(distanceText.transform.position,y,Time.deltaTime*4);
+			Vector3 textPos = distanceText.transform.position;
+			textPos.y = _pos.y;
+			distanceText.transform.position = Vector3.Lerp(distanceText.transform.position,textPos,Time.deltaTime*4);
 		}
 
 		angle = Mathf.Lerp(angle,GameManager._manager.flightSpeed,Time.deltaTime*4);
