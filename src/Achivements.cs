@@ -77,24 +77,24 @@ public class Achivements : MonoBehaviour
 
     public void OnLevelComplete(int number)
     {
-        if (number == (5))
+        if (number == 5)
         {
             AdsManager.mee.UnlockAchivement(GSConfig.ACH_6);
         }
 
-        if (number == (10))
+        if (number == 10)
         {
             AdsManager.mee.UnlockAchivement(GSConfig.ACH_7);
         }
-        if (number == (15))
+        if (number == 15)
         {
             AdsManager.mee.UnlockAchivement(GSConfig.ACH_8);
         }
-        if (number == (20))
+        if (number == 20)
         {
             AdsManager.mee.UnlockAchivement(GSConfig.ACH_9);
         }
-        if (number == (25))
+        if (number == 25)
         {
             AdsManager.mee.UnlockAchivement(GSConfig.ACH_10);
         }

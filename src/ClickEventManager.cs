@@ -8,9 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public class ClickEventManager : MonoBehaviour
 {
-    public ClickEventManager()
-    {
-    }
     void Start()
     {
         // GameObject.Find returns null when no active object named "AudioEffect" exists, and
@@ -502,8 +499,8 @@ public class ClickEventManager : MonoBehaviour
             case "ClaimDialyBonus":
                 // The day count is 1-based against dialyBonusVal: day 1 reads index 0 and day 3
                 // reads index 2. UnlockSetter sets the count on the first menu of a day.
-                int m = PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
-                StaticVariables.totalScore = StaticVariables.totalScore + StaticVariables.dialyBonusVal[m - 1];
+                int day = PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
+                StaticVariables.totalScore = StaticVariables.totalScore + StaticVariables.dialyBonusVal[day - 1];
                 PlayerPrefs.SetInt("TotalScore", StaticVariables.totalScore);
                 StaticVariables.isDailyBonusAvaliable = false;
                 // The claimed flag and score are written to PlayerPrefs so the claim survives a

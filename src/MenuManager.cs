@@ -187,7 +187,7 @@ public class MenuManager : MonoBehaviour
             _pageState = States.settings;
             // Moves the flight 10 units along z over one second, then FlightComplete puts it back
             // at its start position.
-            iTween.MoveAdd(flight.gameObject, iTween.Hash(new object[] { "z", 10, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "FlightComplete", "oncompletetarget", gameObject }));
+            iTween.MoveAdd(flight.gameObject, iTween.Hash("z", 10, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "FlightComplete", "oncompletetarget", gameObject));
         }
     }
 
@@ -211,7 +211,7 @@ public class MenuManager : MonoBehaviour
             _packs.CallAllAnims();
             topDown.CallStart();
             _pageState = States.packs;
-            iTween.MoveAdd(flight.gameObject, iTween.Hash(new object[] { "z", 10, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "FlightComplete", "oncompletetarget", gameObject }));
+            iTween.MoveAdd(flight.gameObject, iTween.Hash("z", 10, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "FlightComplete", "oncompletetarget", gameObject));
         }
     }
 
@@ -327,7 +327,7 @@ public class MenuManager : MonoBehaviour
             _storePage.CallAllAnims();
             topDown.CallStart();
             _pageState = States.store;
-            iTween.MoveAdd(flight.gameObject, iTween.Hash(new object[] { "z", 10, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "FlightComplete", "oncompletetarget", gameObject }));
+            iTween.MoveAdd(flight.gameObject, iTween.Hash("z", 10, "time", 1f, "easeType", iTween.EaseType.linear, "oncomplete", "FlightComplete", "oncompletetarget", gameObject));
         }
         if (_pageState == States.settings)
         {

@@ -19,16 +19,16 @@ public class MovingAndRotatingObjects : MonoBehaviour
             // sides and top may both be set, stacking two move tweens.
             if (sides)
             {
-                iTween.MoveAdd(gameObject, iTween.Hash(new object[] { "x", extraValue, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong, "time", 5, "delay", delay }));
+                iTween.MoveAdd(gameObject, iTween.Hash("x", extraValue, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong, "time", 5, "delay", delay));
             }
             if (top)
             {
-                iTween.MoveAdd(gameObject, iTween.Hash(new object[] { "y", extraValue, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong, "time", 5, "delay", delay }));
+                iTween.MoveAdd(gameObject, iTween.Hash("y", extraValue, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.pingPong, "time", 5, "delay", delay));
             }
         }
         if (rotating)
         {
-            iTween.RotateAdd(gameObject, iTween.Hash(new object[] { "y", extraValue, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop, "time", 5, "delay", delay }));
+            iTween.RotateAdd(gameObject, iTween.Hash("y", extraValue, "easetype", iTween.EaseType.linear, "looptype", iTween.LoopType.loop, "time", 5, "delay", delay));
         }
     }
     void Update()

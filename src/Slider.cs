@@ -68,7 +68,6 @@ public class Slider : MonoBehaviour
 
 		if(Input.GetMouseButton(0))
 		{
-			float _val = 0;
 			if(throttle.GetScreenRect().Contains(Input.mousePosition) && StaticVariables.slidercanMove)
 			{
 				// Offsets the touch by half the button size so the button centre follows the

@@ -149,7 +149,7 @@ public class SwipeScript : MonoBehaviour
             LevelSelctions._instance.currentLevelsPgae = (int)_targetVal.x * -1;
             LevelSelctions._instance.SetLocks();
             // Page indicator shifts 1/20 per page from 0.3, e.g. page 2 goes to 0.4.
-            iTween.MoveTo(LevelSelctions._instance.dotRound.gameObject, iTween.Hash(new object[] { "x", 0.3f - _targetVal.x / 20f, "time", 0.05f, "islocal", true }));
+            iTween.MoveTo(LevelSelctions._instance.dotRound.gameObject, iTween.Hash("x", 0.3f - _targetVal.x / 20f, "time", 0.05f, "islocal", true));
         }
     }
 

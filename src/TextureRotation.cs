@@ -128,8 +128,8 @@ public class TextureRotation  : MonoBehaviour
 			float _angle= (Mathf.Atan2(_deltaX,_deltaY)*(180/Mathf.PI)- temp1 - centerObject.transform.eulerAngles.y );
 
 			Rect r = farTextureForWidth.GetScreenRect();
-			Vector2 position1 = new Vector2(r.position.x, Screen.height - r.position.y - r.height);
-			Rect newRect = new Rect(position1.x,position1.y,farTextureForWidth.pixelInset.width,farTextureForWidth.pixelInset.height);
+			Vector2 position = new Vector2(r.position.x, Screen.height - r.position.y - r.height);
+			Rect newRect = new Rect(position.x,position.y,farTextureForWidth.pixelInset.width,farTextureForWidth.pixelInset.height);
 			Vector2 _pivotPoint = new Vector2(newRect.xMin + newRect.width * 0.5f, newRect.yMin + newRect.height * 0.5f);
 			
 			// Brings negative angles into 0 to 360 before rotating.
@@ -141,7 +141,7 @@ public class TextureRotation  : MonoBehaviour
 			// Saved and restored so the rotation applies only to this arrow and not to later GUI
 			// drawing.
 			Matrix4x4 oldmat = GUI.matrix;
-			GUIUtility.RotateAroundPivot((_angle) , _pivotPoint);
+			GUIUtility.RotateAroundPivot(_angle , _pivotPoint);
 			GUI.DrawTexture(newRect,textureFar);
 			GUI.matrix = oldmat; 
 
