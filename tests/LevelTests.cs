@@ -1,4 +1,4 @@
-// Jobs 13 to 22 and 24 to 26 of JOBS.md, and the rules they rest on, flown through the host.
+// The levels, the in-game pages and the rules they rest on, flown through the host.
 using System;
 using Xunit;
 

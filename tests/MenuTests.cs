@@ -1,4 +1,4 @@
-// Jobs 1 to 12, 23 and 27 of JOBS.md, played through the host as a player would.
+// The menu, the store, the selections and the pause pages, played through the host as a player would.
 using System;
 using System.Text.RegularExpressions;
 using Xunit;
